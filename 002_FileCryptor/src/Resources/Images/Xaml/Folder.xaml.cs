@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Effects;
+
+namespace FileCryptor.Resources.Images.Xaml
+{
+    /// <summary>
+    /// Interaction logic for Folder.xaml
+    /// </summary>
+    public partial class Folder : UserControl
+    {
+        public Folder()
+        {
+            // InitializeComponent loads the paired XAML; without it the control renders nothing at
+            // all.
+            this.InitializeComponent();
+        }
+    }
+}
