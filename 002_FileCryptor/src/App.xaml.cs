@@ -33,6 +33,9 @@ namespace FileCryptor
             Directory.CreateDirectory(folder);
             Log = new FileLog(Path.Combine(folder, "FileCryptor.log"));
             Settings = AppSettings.Load(Path.Combine(folder, "Settings.json"));
+            // Kept at every exit, Environment.Exit included, so that the lock count raised before
+            // the password dialog and the generator options edited in it stay.
+            AppDomain.CurrentDomain.ProcessExit += (sender, args) => Settings.Save();
             Language = new LanguageService(new Dictionary<string, IDictionary>
             {
                 { "English", (IDictionary)Resources["English"] },
@@ -50,15 +53,6 @@ namespace FileCryptor
             var progressWindow = new ProgressWindow();
             MainWindow = progressWindow;
             (progressWindow.DataContext as ProgressViewModel).EncryptOrExtract(e.Args[0], e.Args.Length > 1 ? e.Args[1] : "", Settings.IsParallelDeflateThreshold);
-        }
-
-        /// <summary>
-        /// Keeps the lock count and the generator options for the next start.
-        /// </summary>
-        protected override void OnExit(ExitEventArgs e)
-        {
-            Settings.Save();
-            base.OnExit(e);
         }
 
         public void ShowTrialScreen()
