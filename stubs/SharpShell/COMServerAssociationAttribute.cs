@@ -14,9 +14,6 @@ namespace SharpShell.Attributes
     {
         public COMServerAssociationAttribute(AssociationType associationType)
         {
-            AssociationType = associationType;
         }
-
-        public AssociationType AssociationType { get; }
     }
 }

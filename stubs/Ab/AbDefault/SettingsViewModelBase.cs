@@ -1,5 +1,5 @@
-// Stand-in for the maker's AbDefault library: the base of a settings screen's view model, holding
-// what the screen is about.
+// Stand-in for the maker's AbDefault library: the base of a settings screen's view model. It takes
+// what the screen is about; the program's own settings screen uses none of it.
 using AbCommons.Interfaces;
 using AbCommons.ViewModels;
 using AbLanguage;
@@ -11,21 +11,6 @@ namespace AbDefault.ViewModel.ViewModels.Settings
     {
         protected SettingsViewModelBase(AppInformation appInformation, ISettings settings, FileLog log, LanguageService language, string email)
         {
-            AppInformation = appInformation;
-            Settings = settings;
-            Log = log;
-            Language = language;
-            Email = email;
         }
-
-        protected AppInformation AppInformation { get; }
-
-        protected ISettings Settings { get; }
-
-        protected FileLog Log { get; }
-
-        protected LanguageService Language { get; }
-
-        protected string Email { get; }
     }
 }
