@@ -80,9 +80,9 @@ namespace DisableMultiSelectContextMenuExtension
             if (CultureInfo.InstalledUICulture.TwoLetterISOLanguageName.ToLower().Equals("de")) {
                 caption = "Verschlüsseln mit FileCryptor";
             }
-            // The caption choice rests only on the file extension, and the match is
-            // case-sensitive, so ".FILECRYPTOR" still reads as encrypt.
-            if (SelectedItemPaths.First().EndsWith(".filecryptor")) {
+            // The caption choice rests only on the file extension, matched regardless of case, so
+            // ".FILECRYPTOR" reads as decrypt.
+            if (SelectedItemPaths.First().EndsWith(".filecryptor", StringComparison.OrdinalIgnoreCase)) {
                 caption = "Decrypt with FileCryptor";
                 if (CultureInfo.InstalledUICulture.TwoLetterISOLanguageName.ToLower().Equals("de")) {
                     caption = "Entschlüsseln mit FileCryptor";

@@ -34,6 +34,8 @@ namespace Security.Tests
         {
             var options = new PasswordGeneratorOptions { AllowMinus = false, AllowBrackets = false };
 
+            Assert.Equal(new[] { CharacterClass.LowerCase, CharacterClass.UpperCase, CharacterClass.Digits, CharacterClasses.Special | CharacterClass.Underscore }, options.RequiredCharacterClasses);
+
             options.RequireDigit = false;
 
             Assert.Equal(new[] { CharacterClass.LowerCase, CharacterClass.UpperCase, CharacterClasses.Special | CharacterClass.Underscore }, options.RequiredCharacterClasses);

@@ -65,7 +65,7 @@ namespace Security.Tests
         {
             var menuIcon = Path.GetTempFileName();
             var fileIcon = Path.GetTempFileName();
-            var program = Directory.GetCurrentDirectory() + "\\" + ProductName + ".exe";
+            var program = "\"" + System.Windows.Forms.Application.StartupPath + "\\" + ProductName + ".exe\"";
             try
             {
                 Registrator.RegisterInFileContextMenu("Encrypt with FileCryptor");

@@ -183,7 +183,7 @@ namespace FileCryptor.Model {
 			string newDestination = destination + "\\" + file.FilenameWithoutExtensions + " - " + count + "\\";
 
 			if(Directory.Exists(newDestination)) {
-				newDestination = GetNewDecryptDestination(newDestination, source, count + 1);
+				newDestination = GetNewDecryptDestination(destination, source, count + 1);
 			}
 
 			return newDestination;
@@ -193,7 +193,7 @@ namespace FileCryptor.Model {
 			FileModel file = new FileModel(destination);
 			string newDestination = Path.GetDirectoryName(destination) + "\\" + file.FilenameWithoutExtensions + " - " + count + file.Extensions;
 			if(File.Exists(newDestination)) {
-				newDestination = GetNewEncryptDestination(newDestination, count + 1);
+				newDestination = GetNewEncryptDestination(destination, count + 1);
 			}
 
 			return newDestination;

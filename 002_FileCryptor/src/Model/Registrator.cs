@@ -25,7 +25,7 @@ namespace FileCryptor.Model
             => RegisterToContextMenu($@"Software\Classes\Directory\shell\{Application.ProductName}", showText);
         // Registriert das Programm im Explorer für eine bestimmte Dateierweiterung
         public static void RegisterForFileExtension(string fileExtension, string openText = "", string menuIconPath = "", string fileIconPath = "")
-            => RegisterForFileExtension(fileExtension, Directory.GetCurrentDirectory() + "\\" + Application.ProductName + ".exe", openText, menuIconPath, fileIconPath);
+            => RegisterForFileExtension(fileExtension, Application.StartupPath + "\\" + Application.ProductName + ".exe", openText, menuIconPath, fileIconPath);
         
         // Entfernt den Eintrag aus dem Kontextmenü von Datein
         public static void UnregisterFromFileContextMenu()
@@ -54,7 +54,7 @@ namespace FileCryptor.Model
             var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey($@"Software\Classes\{extension}\shell\open\command");
             // Unlike the context-menu command, this one appends -dbl, so the program can tell a
             // double-click launch apart from a menu launch.
-            if (key != null) key.SetValue("", applicationPath + " \"%1\" -dbl");
+            if (key != null) key.SetValue("", "\"" + applicationPath + "\" \"%1\" -dbl");
 
             // Ändert Openen in gewünschten Text
             key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey($@"Software\Classes\{extension}\shell\open", true);
@@ -110,10 +110,9 @@ namespace FileCryptor.Model
                 if (key != null) key.SetValue("", showText);
 
                 key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(path + @"\command");
-                // The command points at ProductName.exe in the current working directory, so
-                // registration must run with the program folder as working directory. Explorer
-                // replaces %1 with the clicked path.
-                if (key != null) key.SetValue("", Directory.GetCurrentDirectory() + "\\" + Application.ProductName + ".exe \"%1\"");
+                // The command points at ProductName.exe in the program's folder, quoted so that a
+                // space in that path does not split it. Explorer replaces %1 with the clicked path.
+                if (key != null) key.SetValue("", "\"" + Application.StartupPath + "\\" + Application.ProductName + ".exe\" \"%1\"");
 
                 Console.WriteLine("Kontextmenü-Item hinzugefügt");
 

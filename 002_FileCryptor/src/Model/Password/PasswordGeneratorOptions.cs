@@ -244,9 +244,9 @@ namespace FileCryptor.Model.Password {
 				}
 			}
 
-			// HasFlag is true only when every bit of characterClass lies inside Special; only the
-			// special entry of the required list depends on Allow flags.
-			if(CharacterClasses.Special.HasFlag(characterClass)) {
+			// HasFlag is true only when every bit of characterClass lies inside Special, Minus,
+			// Underscore or Brackets; only the special entry of the required list depends on Allow flags.
+			if((CharacterClasses.Special | CharacterClass.Minus | CharacterClass.Underscore | CharacterClass.Brackets).HasFlag(characterClass)) {
 				UpdateRequiredCharacterClassOption();
 			}
 

@@ -191,7 +191,7 @@ namespace FileCryptor.ViewModel.ViewModels
         /// </summary>
         public void Encrypt(string path)
         {
-            if (!string.IsNullOrEmpty(path) && !path.EndsWith(".filecryptor"))
+            if (!string.IsNullOrEmpty(path) && !path.EndsWith(".filecryptor", StringComparison.OrdinalIgnoreCase))
             {
                 var progressWindow = CreateProgressWindow();
                 Application.Current.MainWindow = progressWindow;
@@ -216,9 +216,8 @@ namespace FileCryptor.ViewModel.ViewModels
         {
             Registrator.RegisterInFileContextMenu(App.GetResource("FileCryptor.EncryptWithFC"));
             Registrator.RegisterInFolderContextMenu(App.GetResource("FileCryptor.EncryptWithFC"));
-            // The icon paths come from the current working directory, not the executable's folder.
-            // Launching from another directory registers paths that do not exist.
-            Registrator.RegisterForFileExtension(".filecryptor", App.GetResource("FileCryptor.DecryptWithFC") ,Directory.GetCurrentDirectory() + "\\Assets\\icon.ico", Directory.GetCurrentDirectory() + "\\Assets\\FileCryptor.ico");
+            // The icon paths come from the executable's folder, not the current working directory.
+            Registrator.RegisterForFileExtension(".filecryptor", App.GetResource("FileCryptor.DecryptWithFC") ,System.Windows.Forms.Application.StartupPath + "\\Assets\\icon.ico", System.Windows.Forms.Application.StartupPath + "\\Assets\\FileCryptor.ico");
         }
 
         private void UnregisterButtonExecute(object obj)

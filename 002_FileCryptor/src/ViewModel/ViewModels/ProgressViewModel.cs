@@ -173,14 +173,14 @@ namespace FileCryptor.ViewModel.ViewModels
             }
             // An archive is unlocked only when "-dbl" is passed; without it, a ".filecryptor" path
             // falls through to the double-locking warning.
-            if (path.EndsWith(".filecryptor") && param.Equals("-dbl"))
+            if (path.EndsWith(".filecryptor", StringComparison.OrdinalIgnoreCase) && param.Equals("-dbl"))
             {
                 ExtractWithoutPathValidation(path, isParallelDeflateThreshold);
                 return;
             }
             // Any non-empty path without the archive extension is locked. An empty path skips this
             // and reaches the double-locking warning.
-            if (!string.IsNullOrEmpty(path) && !path.EndsWith(".filecryptor"))
+            if (!string.IsNullOrEmpty(path) && !path.EndsWith(".filecryptor", StringComparison.OrdinalIgnoreCase))
             {
                 if (AbstractApplication.AppInformation.Features.Expires)
                 {
