@@ -10,10 +10,10 @@ namespace FileCryptor.View.Windows
     /// </summary>
     public partial class PasswordBoxDialog : Window
     {
-        public PasswordBoxDialog(string filename, bool isSetPassword)
+        public PasswordBoxDialog(string filename, bool isExtracting)
         {
             InitializeComponent();
-            var viewModel = new PasswordBoxViewModel(filename, isSetPassword);
+            var viewModel = new PasswordBoxViewModel(filename, isExtracting);
             viewModel.OnPassword1ExtraordinaryChanged += (sender, e) => Password1Box.Password = e.Value;
             viewModel.OnPassword2ExtraordinaryChanged += (sender, e) => Password2Box.Password = e.Value;
             DataContext = viewModel;

@@ -68,12 +68,12 @@ namespace FileCryptor.ViewModel.ViewModels
 
         public PasswordGeneratorOptions GeneratorOptions { get; } = App.Settings.PasswordGeneratorOptions;
 
-        public PasswordBoxViewModel(string filename, bool toSetPassword = false)
+        public PasswordBoxViewModel(string filename, bool isExtracting = false)
         {
             Filename = filename;
-            // A true toSetPassword means the dialog is unlocking an archive; ButtonText follows
+            // A true isExtracting means the dialog is unlocking an archive; ButtonText follows
             // from it.
-            IsExtracting = toSetPassword;
+            IsExtracting = isExtracting;
             GeneratePasswordCommand = new RelayCommand(GeneratePasswordExecute);
             RevealPasswordCommand = new RelayCommand(RevealPasswordExecute);
             KeyDepotCommand = new RelayCommand(KeyDepotExecute);

@@ -260,10 +260,10 @@ namespace FileCryptor.ViewModel.ViewModels
             Environment.Exit(0);
         }
 
-        private PasswordBoxDialog CreatePasswordBoxDialog(string filename, bool isSetPassword)
+        private PasswordBoxDialog CreatePasswordBoxDialog(string filename, bool isExtracting)
         {
             // Opens the dialog at the progress window's position.
-            return new PasswordBoxDialog(filename, isSetPassword)
+            return new PasswordBoxDialog(filename, isExtracting)
             {
                 Top = Window.GetWindow(_view).Top,
                 Left = Window.GetWindow(_view).Left
