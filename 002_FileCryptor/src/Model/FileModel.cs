@@ -26,12 +26,12 @@ namespace FileCryptor.Model
         /// </summary>
         private string GetFilenameWithoutExtensions(string filename)
         {
-            var test = Path.GetFileNameWithoutExtension(filename);
-            if (Path.HasExtension(test)) // mehrere Erweiterungen
+            var nameWithoutExtension = Path.GetFileNameWithoutExtension(filename);
+            if (Path.HasExtension(nameWithoutExtension)) // mehrere Erweiterungen
             {
-                test = GetFilenameWithoutExtensions(test);
+                nameWithoutExtension = GetFilenameWithoutExtensions(nameWithoutExtension);
             }
-            return test;
+            return nameWithoutExtension;
         }
         /// <summary>
         /// Joins all extensions in their order: "a.tar.gz" gives ".tar.gz", "my.report.pdf" gives
@@ -39,13 +39,13 @@ namespace FileCryptor.Model
         /// </summary>
         private string GetFilenameExtensions(string filename)
         {
-            var test = Path.GetExtension(filename);
-            var test2 = Path.GetFileNameWithoutExtension(filename);
-            if (Path.HasExtension(test2)) // mehrere Erweiterungen
+            var extensions = Path.GetExtension(filename);
+            var nameWithoutExtension = Path.GetFileNameWithoutExtension(filename);
+            if (Path.HasExtension(nameWithoutExtension)) // mehrere Erweiterungen
             {
-                test = GetFilenameExtensions(test2) + test;
+                extensions = GetFilenameExtensions(nameWithoutExtension) + extensions;
             }
-            return test;
+            return extensions;
         }
     }
 }
