@@ -99,11 +99,11 @@ namespace FileCryptor.Model {
 				ProgressMaxChanged?.Invoke(this, new EncrypterIntEventArgs(e.EntriesTotal));
 				// EntriesSaved counts finished entries; adding 1 gives the 1-based index of the
 				// entry about to be written.
-				ProgressChanged?.Invoke(this, new EncrypterIntEventArgs((int) e.EntriesSaved + 1));
+				ProgressChanged?.Invoke(this, new EncrypterIntEventArgs(e.EntriesSaved + 1));
 			} else if(e.EventType == ZipProgressEventType.Saving_EntryBytesRead) {
 				ProgressMaxFileChanged?.Invoke(this, new EncrypterIntEventArgs(100));
 				// Percent of the current entry, 0 to 100; for example, 3 MB of 12 MB gives 25.
-				ProgressFileChanged?.Invoke(this, new EncrypterIntEventArgs((int) ((long) e.BytesTransferred * 100 / e.TotalBytesToTransfer)));
+				ProgressFileChanged?.Invoke(this, new EncrypterIntEventArgs((int) (e.BytesTransferred * 100 / e.TotalBytesToTransfer)));
 			}
 		}
 
@@ -171,10 +171,10 @@ namespace FileCryptor.Model {
 			if(e.EventType == ZipProgressEventType.Extracting_BeforeExtractEntry) {
 				ProgressFilenameChanged?.Invoke(this, new EncrypterStringEventArgs(e.CurrentEntry.FileName));
 				ProgressMaxChanged?.Invoke(this, new EncrypterIntEventArgs(e.EntriesTotal));
-				ProgressChanged?.Invoke(this, new EncrypterIntEventArgs((int) e.EntriesExtracted + 1));
+				ProgressChanged?.Invoke(this, new EncrypterIntEventArgs(e.EntriesExtracted + 1));
 			} else if(e.EventType == ZipProgressEventType.Extracting_EntryBytesWritten) {
 				ProgressMaxFileChanged?.Invoke(this, new EncrypterIntEventArgs(100));
-				ProgressFileChanged?.Invoke(this, new EncrypterIntEventArgs((int) ((long) e.BytesTransferred * 100 / e.TotalBytesToTransfer)));
+				ProgressFileChanged?.Invoke(this, new EncrypterIntEventArgs((int) (e.BytesTransferred * 100 / e.TotalBytesToTransfer)));
 			}
 		}
 
